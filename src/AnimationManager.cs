@@ -3,6 +3,7 @@ using UnityEngine;
 public class AnimationManager : MonoBehaviour {
     public GameObject policeMan;
     public AnimationClip runAnimation;
+    public AnimationClip walkAnimation;
     public AnimationClip fireAnimation;
     public AudioSource audioSource;
     public Animation policeAnimationComponent;
@@ -21,12 +22,16 @@ public class AnimationManager : MonoBehaviour {
 
     public void WalkAnimation()
     {
-        
+        policeAnimationComponent.Stop();
+        policeAnimationComponent.clip = walkAnimation;
+        policeAnimationComponent.Play();
     }
 
     public void RunANimation()
     {
-
+        policeAnimationComponent.Stop();
+        policeAnimationComponent.clip = runAnimation;
+        policeAnimationComponent.Play();
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ public class BulletScript : MonoBehaviour {
     public GameObject gunControls;
 	// Use this for initialization
 	void Start () {
-	
+        StartCoroutine(WaitForBulletDestroy());
 	}
 	
 	// Update is called once per frame

@@ -20,14 +20,12 @@ public class CheckListScript : MonoBehaviour {
         // The string overload returns a plain Component, hence the cast.
         hudScript = (HudCameraScript)hudCameraObj.GetComponent("HudCameraScript");
         startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
-        setCheckList();
-        // This runs after setCheckList, so every stop ends up white. The level's lasting effect is
-        // only which stops it activated.
         startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
         endingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
         gasStation.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
         sleepingPoint.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
         repairShop.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
+        setCheckList();
 	}
 	
 	// Update is called once per frame

@@ -166,6 +166,7 @@ public class TouchScriptNavy : MonoBehaviour
 				// basis is indexed by level minus one, so level 1 uses slot 0. Each target put out
 				// of action lowers its count by one.
 				GameConstants.basis[PlayerPrefs.GetInt("level") - 1]--;
+				enemyCount++;
 			}
 			if(hit.collider != null && hit.collider.transform.tag == "Car")
 			{
