@@ -13,7 +13,6 @@ public static class Scenes {
 
     public class Route {
         public HudCameraScript hud;
-        public CheckListScript checkList;
         public GameObject[] stops;
         public GameObject truck;
         public SmoothFollowCSharp follow;
@@ -63,12 +62,12 @@ public static class Scenes {
             .Select(name => new GameObject(name)).ToArray();
         foreach (GameObject stop in scene.stops)
             stop.AddComponent<SpriteRenderer>();
-        scene.checkList = new GameObject("Check List").AddComponent<CheckListScript>();
-        scene.checkList.startingPosition = scene.stops[0];
-        scene.checkList.endingPosition = scene.stops[1];
-        scene.checkList.gasStation = scene.stops[2];
-        scene.checkList.sleepingPoint = scene.stops[3];
-        scene.checkList.repairShop = scene.stops[4];
+        CheckListScript checkList = new GameObject("Check List").AddComponent<CheckListScript>();
+        checkList.startingPosition = scene.stops[0];
+        checkList.endingPosition = scene.stops[1];
+        checkList.gasStation = scene.stops[2];
+        checkList.sleepingPoint = scene.stops[3];
+        checkList.repairShop = scene.stops[4];
         scene.truck = new GameObject("Truck");
         scene.truck.tag = "Truck";
         scene.follow = new GameObject("Follow Camera").AddComponent<SmoothFollowCSharp>();

@@ -38,8 +38,11 @@ namespace UnityEngine
             Time.time += deltaTime;
             frame++;
             foreach (MonoBehaviour behaviour in Live<MonoBehaviour>().Where(b => !b.started).ToList())
-                if (Send(behaviour, "Start"))
+                if (behaviour.enabled && behaviour.gameObject.activeSelf)
+                {
                     behaviour.started = true;
+                    Call(behaviour, "Start");
+                }
 
             List<BoxCollider> boxes = Live<BoxCollider>().ToList();
             var now = new HashSet<(BoxCollider, BoxCollider)>();
@@ -121,14 +124,16 @@ namespace UnityEngine
         }
 
         // Only enabled behaviours on active objects get messages.
-        static bool Send(MonoBehaviour behaviour, string message, params object[] args) =>
-            behaviour.enabled && behaviour.gameObject.activeSelf && Call(behaviour, message, args);
+        static void Send(MonoBehaviour behaviour, string message, params object[] args)
+        {
+            if (behaviour.enabled && behaviour.gameObject.activeSelf)
+                Call(behaviour, message, args);
+        }
 
-        static bool Call(MonoBehaviour behaviour, string method, params object[] args)
+        static void Call(MonoBehaviour behaviour, string method, params object[] args)
         {
             MethodInfo found = behaviour.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             found?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null);
-            return true;
         }
     }
 }
