@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -151,14 +150,21 @@ public static class Scenes {
         Host.Frame(Frame);
     }
 
-    // Turns the gun onto target at 7 px a degree (the scene's field of view is above 30).
+    // Turns the gun onto target at 7 px a degree (the scene's field of view is above 30): the
+    // angles are read off a LookAt, undone before the drag.
     public static void Aim(Turret scene, GameObject target)
     {
         Transform gun = scene.navy.transform;
-        Vector3 to = target.transform.position - gun.position;
-        float yaw = (float)(Math.Atan2(to.x, to.z) * 180 / Math.PI);
-        float pitch = (float)(Math.Atan2(to.y, Math.Sqrt(to.x * to.x + to.z * to.z)) * 180 / Math.PI);
-        Drag((yaw - gun.eulerAngles.y) * 7, (pitch + (gun.eulerAngles.x > 180 ? 360 - gun.eulerAngles.x : -gun.eulerAngles.x)) * 7);
+        Vector3 now = gun.eulerAngles;
+        gun.LookAt(target.transform.position);
+        Vector3 wanted = gun.eulerAngles;
+        gun.eulerAngles = now;
+        Drag((wanted.y - now.y) * 7, (Pitch(now) - Pitch(wanted)) * 7);
+    }
+
+    static float Pitch(Vector3 angles)
+    {
+        return angles.x > 180 ? angles.x - 360 : angles.x;
     }
 
     // The middle of the fire button in screen pixels, laid out by the same Utils scaling as the script's.
