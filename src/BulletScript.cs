@@ -29,7 +29,7 @@ public class BulletScript : MonoBehaviour {
         enemyCount++;
     }
 
-    void OnColliderEnter(Collider other)
+    void OnCollisionEnter(Collision other)
     {
         Debug.Log("Collider");
     }

@@ -110,7 +110,7 @@ public class TouchScriptNavy : MonoBehaviour
 			{
 				OnTouchDown(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
 				Vector2 t = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
-				if(isInBounds(fireButtonRect,t))
+				if(isInBounds(fireButtonRect,t) || Input.GetKey(KeyCode.Space))
 				{
 					isFiring = true;
 					firegun(t);
@@ -248,7 +248,7 @@ public class TouchScriptNavy : MonoBehaviour
 		if(Physics.Raycast(ray, out hit,float.PositiveInfinity))
 		{
 			if(hit.collider != null)
-				Debug.DrawRay(ray.origin, hit.point);
+				Debug.DrawRay(ray.origin, hit.point - ray.origin);
 		}
 		if(!isInBounds(fireButtonRect,touch) && !isInBounds(zoomButtonRect,touch))
 		{

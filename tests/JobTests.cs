@@ -68,6 +68,11 @@ public class JobTests
         route.follow.Reset();
         Assert.Equal(5, route.follow.height);
         Assert.Equal(10, route.follow.distance);
+
+        // The editor sends Reset to a component just added, before Start.
+        SmoothFollowCSharp added = new GameObject("Camera").AddComponent<SmoothFollowCSharp>();
+        added.Reset();
+        Assert.Equal(new[] { 10f, 5f, 2f, 3f }, new[] { added.distance, added.height, added.heightDamping, added.rotationDamping });
     }
 
     [Fact]

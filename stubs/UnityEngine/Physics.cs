@@ -17,6 +17,10 @@ namespace UnityEngine
     {
     }
 
+    public class Collision
+    {
+    }
+
     // An axis-aligned box of size around its object's position.
     public class BoxCollider : Collider
     {
