@@ -108,7 +108,10 @@ public class TouchScriptNavy : MonoBehaviour
 		{
 			if(Input.GetMouseButtonDown(0) ||  Input.GetKey(KeyCode.Space))
 			{
-				OnTouchDown(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
+				if(Input.GetMouseButton(0) && !Input.GetMouseButtonDown(0))
+					OnTouchMoved(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
+				else
+					OnTouchDown(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
 				Vector2 t = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
 				if(isInBounds(fireButtonRect,t) || Input.GetKey(KeyCode.Space))
 				{
