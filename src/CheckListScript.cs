@@ -20,7 +20,6 @@ public class CheckListScript : MonoBehaviour {
         // The string overload returns a plain Component, hence the cast.
         hudScript = (HudCameraScript)hudCameraObj.GetComponent("HudCameraScript");
         startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
-        startingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
         endingPosition.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
         gasStation.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
         sleepingPoint.GetComponent<SpriteRenderer>().renderer.material.color = Color.white;
