@@ -260,17 +260,17 @@ public class TouchScriptNavy : MonoBehaviour
 			// when it is below. At exactly 30 it does not turn.
 			sx = touch.x - sx;
 			sy = touch.y - sy;
-			float a = 7;
+			float pixelsPerDegree = 7;
 			if(Camera.main.fieldOfView > 30)
 			{
-				rotationY += sy / a;
-				rotationX += sx / a;
+				rotationY += sy / pixelsPerDegree;
+				rotationX += sx / pixelsPerDegree;
 			}
 			else if(Camera.main.fieldOfView < 30)
 			{
-				a = 10;
-				rotationY += sy / a;
-			 rotationX += sx / a;
+				pixelsPerDegree = 10;
+				rotationY += sy / pixelsPerDegree;
+			 rotationX += sx / pixelsPerDegree;
 			}
 			{
 				if(GameConstants.leftcamera)
