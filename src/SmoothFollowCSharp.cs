@@ -82,8 +82,7 @@ public class SmoothFollowCSharp : MonoBehaviour {
 		
 		// SmoothDampAngle takes the short way across the 0/360 wrap. cVel carries the angular
 		// speed from one frame to the next, so it must persist between frames.
-		float angle = Mathf.SmoothDampAngle(transform.eulerAngles.y, wantedRotationAngle, ref cVel, time);
-		currentRotationAngle = angle;
+		currentRotationAngle = Mathf.SmoothDampAngle(currentRotationAngle, wantedRotationAngle, ref cVel, time);
 		// Damp the height
 		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 		
